@@ -15,11 +15,10 @@ public class feedingHen:MonoBehaviour{
 		for (int j= 0; j< 5;j++){
 			hen [j] = Instantiate (HenPrefab[GameManager.Instance.duckNumber]) as GameObject;
 		}
-		MoveHentoTarget ();
-
 		// duckFeeded indexes hen[], so it must be 0 before MoveHentoTarget and stay below 5 when
 		// it is called.
 		GameManager.Instance.duckFeeded = 0;
+		MoveHentoTarget ();
 		DorbeVan.ShowAddBanner (DorbeVan.TeldetixAdPostion.BottomBanner);
 	}
 

@@ -110,7 +110,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void FeedingRoundOfFive () {
+	public void FeedingRoundOfFiveThenANewRoundOnReload () {
 		Play ("load feeding");
 		for (int i = 1; i <= 5; i++) {
 			Play ("wait 3");
@@ -126,6 +126,8 @@ public class JobTests {
 		}
 		Play ("wait 3");
 		Assert.Equal (-1, At ("nextButton").y, .01);
+		Play ("load feeding", "wait 3");
+		Assert.Equal (new Vector3 (-4, -1, 0), At ("hen(Clone)"));
 	}
 
 	[Fact]
