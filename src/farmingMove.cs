@@ -33,8 +33,8 @@
 
 	  IEnumerator InstiationOfHens(){
 		  yield return new WaitForSeconds (7f);
-		  // A new hen spawns only while duckcounter is at most 5.
-		  if (GameManager.Instance.duckcounter <= 5) {
+		  // A new hen spawns only while fewer than five hens have come, so five make a round.
+		  if (GameManager.Instance.duckcounter < 5) {
 			  FindObjectOfType<HenFarming> ().Initilizeduck ();
 		  } else {
 			  Debug.Log ("Done End of the Game ");

@@ -94,6 +94,22 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void FiveHensMakeARoundWithSkipAndNext () {
+		Play ("load farm");
+		for (int i = 1; i <= 5; i++) {
+			Play ("wait 5", "click hen(Clone)", "wait 7.1");
+			if (i == 3) {
+				Assert.Equal (-2, At ("skip").y, .01);
+			}
+		}
+		Play ("wait 1");
+		Assert.Equal (5, EngineHost.Named ("hen(Clone)").Count);
+		Assert.Equal (1, Alpha (EngineHost.Named ("hen(Clone)").Last ().transform.GetChild (2).gameObject));
+		Assert.Equal (-1, At ("nextButton").y, .01);
+		Assert.Equal (-4.3, At ("skip").y, .01);
+	}
+
+	[Fact]
 	public void FeathersTiltByTurnsAndGoAfterTheLastCollider () {
 		Play ("load farm");
 		GameObject first = One ("feathers");
