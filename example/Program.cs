@@ -213,6 +213,7 @@ public static class Program {
 		spa.shampoo = new GameObject[6];
 		for (int i = 0; i < 6; i++) {
 			spa.shampoo [i] = Box ("shampoo (" + i + ")", 5, 3);
+			spa.shampoo [i].AddComponent<henSpaTrigger> ();
 			spa.shampoo [i].GetComponent<BoxCollider> ().enabled = false;
 			spa.shampoo [i].SetActive (false);
 		}
@@ -227,9 +228,10 @@ public static class Program {
 		for (int i = 1; i <= 15; i++) {
 			Sprite ("shampooDrop (" + i + ")", 2, -.5f).transform.localScale = Vector3.zero;
 		}
-		Box ("henCollider", 2, -1, 1);
+		Box ("henCollider", 2, -1, 1).AddComponent<henSpaTrigger> ();
 		GameObject soap = Box ("soap", -4, 3);
 		soap.GetComponent<BoxCollider> ().enabled = false;
+		soap.AddComponent<henSpaTrigger> ();
 		UIButton ("showerButton", spa.OnClickShowerButton, null, false);
 		foreach (string hand in new [] { "hand", "hand (1)", "hand (2)", "hand (3)" }) {
 			Sprite (hand, 0, 3).GetComponent<SpriteRenderer> ().enabled = false;

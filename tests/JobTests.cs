@@ -147,6 +147,22 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void HenSpaCleansTheFirstHenAndBringsTheSecond () {
+		Play ("load henspa", "wait 3");
+		float stopped = At ("line").x;
+		Play ("wait 6");
+		Assert.Equal (stopped, At ("line").x);
+		GameObject dirt = EngineHost.Named ("hen(Clone)") [0].transform.GetChild (2).gameObject;
+		Play ("click showerButton", "wait 4");
+		Assert.Equal (.5, Alpha (dirt), .01);
+		Play ("click soap", "wait 1.5", "click showerButton", "wait 5");
+		Assert.Equal (0, Alpha (dirt), .01);
+		Play ("click showerButton", "wait 5.5", "click shampoo (2)", "wait 5");
+		Assert.Equal (2, GameManager.Instance.henspacount);
+		Assert.False (EngineHost.Named ("hen(Clone)") [1].GetComponent<BoxCollider> ().enabled);
+	}
+
+	[Fact]
 	public void EggSpaWashesAnEggAndTheBeltBringsTheNext () {
 		Play ("load eggspa", "wait 2");
 		Assert.Equal (1, GameManager.Instance.EggNumber);
