@@ -289,10 +289,12 @@ public static class Program {
 	static void EggTextureScene () {
 		Camera (0);
 		Belt ();
-		Box ("eggCollider", 0, 0, .8f).AddComponent<eggTexture> ();
+		eggTexture texture = Box ("eggCollider", 0, 0, .8f).AddComponent<eggTexture> ();
 		Eggs (false);
 		for (int i = 1; i <= 10; i++) {
-			UIButton (i + "", () => { });
+			GameObject button = null;
+			button = UIButton (i + "", () => texture.OnClickTextureButton (button));
+			button.GetComponent<Image> ().sprite.name = "pattern " + i;
 		}
 		Add<ParticleSystem> ("020");
 	}

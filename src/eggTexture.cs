@@ -42,6 +42,14 @@ public class eggTexture : MonoBehaviour {
 		GameObject.Find ("020").GetComponent<ParticleSystem> ().Play ();
 
 	}
+	/// <summary>
+	/// The ten buttons call this: the waiting egg takes the pressed button's sprite and the belt
+	/// moves on.
+	/// </summary>
+	public void OnClickTextureButton(GameObject button){
+		GameObject.Find ("egg " + GameManager.Instance.EggNumber).GetComponent<SpriteRenderer> ().sprite = button.GetComponent<Image> ().sprite;
+		MoveLine ();
+	}
 	public void StopLine(){
 		iTween.Stop (GameObject.Find ("line"));
 		for(int i = 0; i < 18; i++){

@@ -179,6 +179,18 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void TextureButtonsDecorateTheWaitingEgg () {
+		Play ("load eggtexture", "wait 2", "click 3");
+		Assert.Equal ("pattern 3", One ("egg 1").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.False (One ("5").GetComponent<Button> ().enabled);
+		Play ("wait 3.1", "click 7");
+		Assert.Equal ("pattern 7", One ("egg 2").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("pattern 3", One ("egg 1").GetComponent<SpriteRenderer> ().sprite.name);
+		Play ("wait 3.1");
+		Assert.True (One ("5").GetComponent<Button> ().enabled);
+	}
+
+	[Fact]
 	public void ForwardWalksTheTrolleyWhileHeld () {
 		Play ("load trolley", "press farward", "wait 2");
 		Assert.Equal (0, At ("trollyCharacter").x, .05);
