@@ -64,55 +64,38 @@ public class iTween : MonoBehaviour {
 		return v;
 	}
 
+	/// <summary>What the tween drives: position, scale, rotation, or the alpha as x.</summary>
+	Vector3 Value {
+		get {
+			SpriteRenderer sprite = GetComponent<SpriteRenderer> ();
+			return kind == "move" ? transform.position : kind == "scale" ? transform.localScale
+				: kind == "fade" ? new Vector3 (sprite == null ? 0 : sprite.color.a, 0, 0) : transform.eulerAngles;
+		}
+		set {
+			SpriteRenderer sprite = GetComponent<SpriteRenderer> ();
+			if (kind == "move") {
+				transform.position = value;
+			} else if (kind == "scale") {
+				transform.localScale = value;
+			} else if (kind != "fade") {
+				transform.eulerAngles = value;
+			} else if (sprite != null) {
+				sprite.color.a = value.x;
+			}
+		}
+	}
+
 	/// <summary>The start is taken at the tween's first frame, as the library does.</summary>
 	void Start () {
-		SpriteRenderer sprite = GetComponent<SpriteRenderer> ();
-		switch (kind) {
-		case "move":
-			from = transform.position;
-			to = Given (from);
-			break;
-		case "scale":
-			from = transform.localScale;
-			to = Given (from);
-			break;
-		case "rotate":
-			from = transform.eulerAngles;
-			to = Given (from);
-			break;
-		case "rotateby":
-			from = transform.eulerAngles;
-			to = from + Given (Vector3.zero);
-			break;
-		case "fade":
-			from.x = sprite == null ? 0 : sprite.color.a;
-			to.x = sprite == null ? 0 : F (args ["a"]);
-			break;
-		}
+		from = Value;
+		to = kind == "rotateby" ? from + Given (Vector3.zero) : kind == "fade" ? new Vector3 (F (args ["a"]), 0, 0) : Given (from);
 		duration = args ["time"] != null ? F (args ["time"]) : args ["speed"] != null ? (to - from).magnitude / F (args ["speed"]) : 1;
 	}
 
 	void Update () {
 		elapsed += Time.deltaTime;
 		float done = duration > 0 ? Math.Min (elapsed / duration, 1) : 1;
-		Vector3 v = from + (to - from) * done;
-		switch (kind) {
-		case "move":
-			transform.position = v;
-			break;
-		case "scale":
-			transform.localScale = v;
-			break;
-		case "fade":
-			SpriteRenderer sprite = GetComponent<SpriteRenderer> ();
-			if (sprite != null) {
-				sprite.color.a = v.x;
-			}
-			break;
-		default:
-			transform.eulerAngles = v;
-			break;
-		}
+		Value = from + (to - from) * done;
 		if (done < 1) {
 			return;
 		}
