@@ -42,7 +42,7 @@ namespace UnityEngine.SceneManagement {
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 		static GameObject pressed;
 		static long frames;
-		static double now => frames * 0.02;
+		static double now => frames * (double)Time.deltaTime;
 
 		/// <summary>Empties the scene, as loading another scene does.</summary>
 		public static void Clear () {
