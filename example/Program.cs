@@ -47,8 +47,9 @@ public static class Program {
 			EngineHost.Release ();
 			break;
 		case "show":
-			EngineHost.Named (rest).ForEach (go => Console.WriteLine (Describe (go)));
-			if (EngineHost.Named (rest).Count == 0) {
+			List<GameObject> named = EngineHost.Named (rest);
+			named.ForEach (go => Console.WriteLine (Describe (go)));
+			if (named.Count == 0) {
 				Console.WriteLine ("nothing named " + rest);
 			}
 			break;

@@ -149,7 +149,6 @@ namespace UnityEngine {
 		}
 
 		public Transform GetChild (int index) => children [index];
-		public int childCount => children.Count;
 		public IEnumerator GetEnumerator () => children.ToList ().GetEnumerator ();
 	}
 
