@@ -70,9 +70,9 @@
 		  GameObject.Find("shampooParticle").GetComponent<ParticleSystem> ().Play ();
 		  GameObject.Find ("shampoosound").GetComponent<AudioSource> ().Play ();
 		  yield return new WaitForSeconds (1f);
-		  iTween.ScaleTo (GameObject.Find ("shampooDrop ("+drop+")"), iTween.Hash ("x",1,  "y", 1, "time", 2.5f, "esetype", "linear"));
-		  iTween.ScaleTo (GameObject.Find ("shampooDrop ("+(drop+1)+")"), iTween.Hash ("x", 1, "y", 1, "time", 2.5f, "esetype", "linear"));
-		  iTween.ScaleTo (GameObject.Find ("shampooDrop ("+(drop+2)+")"), iTween.Hash ("x", 1, "y", 1, "time", 2.5f, "esetype", "linear"));
+		  iTween.ScaleTo (GameObject.Find ("shampooDrop ("+drop+")"), iTween.Hash ("x",1,  "y", 1, "time", 2.5f, "easetype", "linear"));
+		  iTween.ScaleTo (GameObject.Find ("shampooDrop ("+(drop+1)+")"), iTween.Hash ("x", 1, "y", 1, "time", 2.5f, "easetype", "linear"));
+		  iTween.ScaleTo (GameObject.Find ("shampooDrop ("+(drop+2)+")"), iTween.Hash ("x", 1, "y", 1, "time", 2.5f, "easetype", "linear"));
 		  yield return new WaitForSeconds (2.5f);
 		  GameObject.Find("shampooParticle").GetComponent<ParticleSystem> ().Stop ();
 		  yield return new WaitForSeconds (.5f);
@@ -102,9 +102,9 @@
 	  /// </summary>
 	  IEnumerator RemoveHalfDirt(){
 		  yield return new WaitForSeconds (1f);
-		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+drop +")"), iTween.Hash ("a", 0.5f, "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+1) +")"), iTween.Hash ("a", 0.5f , "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+2) +")"), iTween.Hash ("a", 0.5f , "time", 2.5f, "esetype", "linear"));
+		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+drop +")"), iTween.Hash ("a", 0.5f, "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+1) +")"), iTween.Hash ("a", 0.5f , "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+2) +")"), iTween.Hash ("a", 0.5f , "time", 2.5f, "easetype", "linear"));
 		  // Relies on the hen prefab's child layout: child 1 holds both legs with dirt as their
 		  // first child, children 2 and 3 are body dirt.
 		  GameObject leg1dirt = duck [counter - 2].transform.GetChild (1).GetChild (0).GetChild (0).gameObject;
@@ -112,10 +112,10 @@
 		  GameObject bodydirt = duck [counter - 2].transform.GetChild (2).gameObject;
 		  GameObject bodydirt2 = duck [counter - 2].transform.GetChild (3).gameObject;
 
-		  iTween.FadeTo (leg1dirt, iTween.Hash ("a", 0.5f , "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (leg2dirt, iTween.Hash ("a", 0.5f , "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (bodydirt, iTween.Hash ("a", 0.5f , "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (bodydirt2, iTween.Hash ("a", 0.5f , "time", 2.5f, "esetype", "linear"));
+		  iTween.FadeTo (leg1dirt, iTween.Hash ("a", 0.5f , "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (leg2dirt, iTween.Hash ("a", 0.5f , "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (bodydirt, iTween.Hash ("a", 0.5f , "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (bodydirt2, iTween.Hash ("a", 0.5f , "time", 2.5f, "easetype", "linear"));
 		  yield return new WaitForSeconds (2.5f);
 		  GameObject.Find ("hand (2)").GetComponent<SpriteRenderer> ().enabled = true;
 		  GameObject.Find ("soap").GetComponent<BoxCollider> ().enabled = true;
@@ -128,19 +128,19 @@
 	  /// </summary>
 	  IEnumerator RemoveRemainingDirt(){
 		  yield return new WaitForSeconds (1f);
-		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+drop +")"), iTween.Hash ("a", 0f, "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+1) +")"), iTween.Hash ("a", 0f , "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+2) +")"), iTween.Hash ("a", 0f , "time", 2.5f, "esetype", "linear"));
+		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+drop +")"), iTween.Hash ("a", 0f, "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+1) +")"), iTween.Hash ("a", 0f , "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (GameObject.Find ("shampooDrop ("+(drop+2) +")"), iTween.Hash ("a", 0f , "time", 2.5f, "easetype", "linear"));
 		  Debug.Log ("Hen is : " + (counter - 2));
 		  GameObject leg1dirt = duck [counter - 2].transform.GetChild (1).GetChild (0).GetChild (0).gameObject;
 		  GameObject leg2dirt = duck [counter - 2].transform.GetChild (1).GetChild (1).GetChild (0).gameObject;
 		  GameObject bodydirt = duck [counter - 2].transform.GetChild (2).gameObject;
 		  GameObject bodydirt2 = duck [counter - 2].transform.GetChild (3).gameObject;
 
-		  iTween.FadeTo (leg1dirt, iTween.Hash ("a", 0, "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (leg2dirt, iTween.Hash ("a", 0, "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (bodydirt, iTween.Hash ("a", 0, "time", 2.5f, "esetype", "linear"));
-		  iTween.FadeTo (bodydirt2, iTween.Hash ("a", 0, "time", 2.5f, "esetype", "linear"));
+		  iTween.FadeTo (leg1dirt, iTween.Hash ("a", 0, "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (leg2dirt, iTween.Hash ("a", 0, "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (bodydirt, iTween.Hash ("a", 0, "time", 2.5f, "easetype", "linear"));
+		  iTween.FadeTo (bodydirt2, iTween.Hash ("a", 0, "time", 2.5f, "easetype", "linear"));
 
 		  // Bubble groups are numbered by hen index, so "bubbles (0)" belongs to duck[0].
 		  foreach(Transform t in GameObject.Find("bubbles ("+ (counter- 2)+")").transform){

@@ -70,7 +70,7 @@
 			  iTween.MoveTo (GameObject.Find ("skip"), iTween.Hash ("y", -2, "easetype", iTween.EaseType.easeOutBack, "speed", 2f));
 		  }
 		  if (GameManager.Instance.duckcounter == 5) {	  
-			  iTween.MoveTo (GameObject.Find ("nextButton"), iTween.Hash ("y", -1, "easetyep", iTween.EaseType.easeOutBack, "speed", 2f));
+			  iTween.MoveTo (GameObject.Find ("nextButton"), iTween.Hash ("y", -1, "easetype", iTween.EaseType.easeOutBack, "speed", 2f));
 			  iTween.MoveTo (GameObject.Find ("skip"), iTween.Hash ("y", -4.3f, "easetype", iTween.EaseType.easeOutBack, "speed", 2f));
 		  }
 		  yield return new WaitForSeconds (2.5f);

@@ -1,5 +1,5 @@
 // Stand-in for the iTween tween library: only the calls the scripts make, each tween a component
-// on its object. Every ease is linear; unknown keys (such as a misspelt "esetype") are ignored.
+// on its object. Every ease is linear; unknown keys are ignored.
 using System;
 using System.Collections;
 using System.Linq;
