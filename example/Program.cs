@@ -153,6 +153,8 @@ public static class Program {
 		exit.ExitPopBg = Add<Image> ("ExitPopBg").gameObject;
 		exit.RateUs_Android = "market://details?id=sample.farm";
 		exit.MoreFun_Android = "market://search?q=pub:sample";
+		exit.RateUs_iOS = "itms-apps://apps.apple.com/app/sample-farm";
+		exit.MoreFun_iOS = "itms-apps://apps.apple.com/developer/sample";
 		exit.buttonAudioSource = exit.gameObject.AddComponent<AudioSource> ();
 		exit.buttonClickSound = new AudioClip { name = "click" };
 		exit.arrayOfColors = new [] { new Color (1, 0, 0), new Color (0, 1, 0), new Color (0, 0, 1), new Color (1, 1, 0), new Color (1, 0, 1), new Color (0, 1, 1), new Color (1, .5f, 0) };

@@ -76,14 +76,14 @@ public class ExitPopUp : MonoBehaviour
 	public void rateButton()
 	{
 		buttonAudioSource.PlayOneShot (buttonClickSound);
-		// Opens the Android link on every platform; the iOS strings are not read here.
-		Application.OpenURL (RateUs_Android);
+		// The iOS link on an iPhone, the Android link elsewhere.
+		Application.OpenURL (Application.platform == RuntimePlatform.IPhonePlayer ? RateUs_iOS : RateUs_Android);
 	}
 
 	public void moreFunButton()
 	{
 
 		buttonAudioSource.PlayOneShot (buttonClickSound);
-		Application.OpenURL (MoreFun_Android);
+		Application.OpenURL (Application.platform == RuntimePlatform.IPhonePlayer ? MoreFun_iOS : MoreFun_Android);
 	}
 }

@@ -20,10 +20,10 @@ public class eggSpaTrigger : MonoBehaviour {
 		}  
 		if (col.gameObject.tag == "shampooDrops" && this.gameObject.name == "shampoo") {
 			col.gameObject.GetComponent<BoxCollider> ().enabled = false;
-			StartCoroutine (ShowShampooParticle (col.gameObject));
-			// After the seventh shampoo drop (count above 6) ShowShampooParticle ends the shampoo
-			// step.
+			// Counted before ShowShampooParticle checks it, so the seventh shampoo drop (count above 6)
+			// ends the shampoo step.
 			GameManager.Instance.shampocount += 1;
+			StartCoroutine (ShowShampooParticle (col.gameObject));
 		}
 		if (col.gameObject.tag == "soapbubble" && this.gameObject.name == "duster") {
 			col.gameObject.GetComponent<BoxCollider> ().enabled = false;
@@ -111,7 +111,10 @@ public class eggSpaTrigger : MonoBehaviour {
 		}
 		yield return new WaitForSeconds (0.3f);
 		iTween.FadeTo (sp,iTween.Hash("a",1.0f,"time",3f,"easetype","linear"));
-		GameObject.Find ("rubbing").GetComponent<AudioSource> ().Play ();
+		// The count is 0 once the scrub step is done, so the duster's rubbing stays stopped.
+		if (GameManager.Instance.Soapcount != 0) {
+			GameObject.Find ("rubbing").GetComponent<AudioSource> ().Play ();
+		}
 	}
 	/// <summary>
 	/// Fades the first `end` children of `drops` to `alpha` over 4 s, then plays the hit particle 3

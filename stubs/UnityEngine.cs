@@ -307,8 +307,11 @@ namespace UnityEngine {
 		public static void Log (object message) { Console.WriteLine (message); }
 	}
 
-	/// <summary>No browser and no app to close here: both print what they would do.</summary>
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
+	/// <summary>No browser and no app to close here: both print what they would do. The host plays an Android device.</summary>
 	public static class Application {
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static void Quit () { Debug.Log ("Application quits"); }
 		public static void OpenURL (string url) { Debug.Log ("opens " + url); }
 	}

@@ -51,6 +51,14 @@ public class JobTests {
 		Assert.Contains ("opens market://details?id=sample.farm", said);
 		Assert.Contains ("opens market://search?q=pub:sample", said);
 		Assert.Contains ("ExitPopUp plays click\nApplication quits", said.Replace ("\r", ""));
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		try {
+			said = Said ("load main", "click Rate", "click More fun");
+		} finally {
+			Application.platform = RuntimePlatform.Android;
+		}
+		Assert.Contains ("opens itms-apps://apps.apple.com/app/sample-farm", said);
+		Assert.Contains ("opens itms-apps://apps.apple.com/developer/sample", said);
 	}
 
 	[Fact]
@@ -167,8 +175,10 @@ public class JobTests {
 		Play ("load eggspa", "wait 2");
 		Assert.Equal (1, GameManager.Instance.EggNumber);
 		GameObject egg = One ("egg 1");
+		// Seven drops within reach end the shampoo step.
+		egg.transform.GetChild (0).GetChild (7).GetComponent<BoxCollider> ().enabled = false;
 		Play ("click shampooButton", "wait 1.5", "drag shampoo -1 0", "wait 3.5");
-		Assert.Equal (1, Alpha (egg.transform.GetChild (0).GetChild (7).gameObject));
+		Assert.Equal (1, Alpha (egg.transform.GetChild (0).GetChild (6).gameObject));
 		Play ("click dusterButton", "wait 1.5", "drag duster -1 0", "wait 5");
 		Assert.Equal (0, Alpha (egg.transform.GetChild (0).GetChild (0).gameObject));
 		Play ("click showerButton", "wait 1.5", "drag shower -1 0", "wait 8");
