@@ -115,7 +115,7 @@ public static class Program {
 		return go;
 	}
 
-	static void Camera (float x) { Add<Camera> ("Main Camera", x).transform.position = new Vector3 (x, 0, -10); }
+	static void Camera (float x) { Add<Camera> ("Main Camera").transform.position = new Vector3 (x, 0, -10); }
 
 	static void Belt () {
 		new GameObject ("line");

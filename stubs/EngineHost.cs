@@ -97,21 +97,21 @@ namespace UnityEngine.SceneManagement {
 		/// </summary>
 		static void Triggers () {
 			List<BoxCollider> colliders = GameObject.Active ().Select (go => go.GetComponent<BoxCollider> ()).Where (c => c != null && c.enabled).ToList ();
-			var now = new HashSet<(Collider, Collider)> ();
+			var overlapping = new HashSet<(Collider, Collider)> ();
 			var entered = new List<(Collider, Collider)> ();
 			foreach (BoxCollider a in colliders.Where (c => c.gameObject.GetComponents<MonoBehaviour> ().Any (mb => mb.Method ("OnTriggerEnter") != null))) {
 				foreach (BoxCollider b in colliders) {
 					Vector3 d = a.transform.position - b.transform.position;
-					if (a == b || Math.Abs (d.x) * 2 >= a.size.x + b.size.x || Math.Abs (d.y) * 2 >= a.size.y + b.size.y || now.Contains ((b, a))) {
+					if (a == b || Math.Abs (d.x) * 2 >= a.size.x + b.size.x || Math.Abs (d.y) * 2 >= a.size.y + b.size.y || overlapping.Contains ((b, a))) {
 						continue;
 					}
-					now.Add ((a, b));
+					overlapping.Add ((a, b));
 					if (!touching.Contains ((a, b)) && !touching.Contains ((b, a))) {
 						entered.Add ((a, b));
 					}
 				}
 			}
-			touching = now;
+			touching = overlapping;
 			foreach ((Collider a, Collider b) in entered) {
 				a.gameObject.SendMessage ("OnTriggerEnter", b);
 				b.gameObject.SendMessage ("OnTriggerEnter", a);
