@@ -69,10 +69,7 @@
 	  void OnMouseDrag() {
 		  Vector3 centerScreenPoint = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 
-		  Vector3 currV3 = Camera.main.ScreenToWorldPoint (centerScreenPoint) + offset;
-		 
-
-		  transform.position = currV3;
+		  transform.position = Camera.main.ScreenToWorldPoint (centerScreenPoint) + offset;
 
 	 
 		  if (ActionMoveEvent != null) {

@@ -46,8 +46,7 @@ public class eggspa:MonoBehaviour {
 	/// back in.
 	/// </summary>
 	void FindAllObjectosOFWaterDrops(){
-		object[] list = GameObject.FindObjectsOfType (typeof(GameObject));
-		foreach(GameObject gm in list){	
+		foreach(GameObject gm in GameObject.FindObjectsOfType (typeof(GameObject))){	
 			if (gm.tag == "waterDrop" || gm.tag == "soapbubble" || gm.tag == "shampooDrops") {
 				iTween.FadeTo (gm, iTween.Hash ("a", 0.00f, "time", 0.1f));
 			}

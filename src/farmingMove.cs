@@ -46,8 +46,8 @@
 	  /// bodydirt2 goes straight to 1.
 	  /// </summary>
 	  IEnumerator ShowDirt(GameObject HenObj){
-		  GameObject leg1dirt = HenObj.transform.GetChild (1).transform.GetChild (0).GetChild (0).gameObject;
-		  GameObject leg2dirt = HenObj.transform.GetChild (1).transform.GetChild (1).GetChild (0).gameObject;
+		  GameObject leg1dirt = HenObj.transform.GetChild (1).GetChild (0).GetChild (0).gameObject;
+		  GameObject leg2dirt = HenObj.transform.GetChild (1).GetChild (1).GetChild (0).gameObject;
 		  GameObject bodydirt = HenObj.transform.GetChild (2).gameObject;
 		  GameObject bodydirt2 = HenObj.transform.GetChild (3).gameObject;
 		  yield return new WaitForSeconds (1f);

@@ -13,7 +13,7 @@ public class feedingHen:MonoBehaviour{
 		// index.
 		hen = new GameObject[5];
 		for (int j= 0; j< 5;j++){
-			hen [j] = Instantiate (HenPrefab[GameManager.Instance.duckNumber]) as GameObject;
+			hen [j] = Instantiate (HenPrefab[GameManager.Instance.duckNumber]);
 		}
 		// duckFeeded indexes hen[], so it must be 0 before MoveHentoTarget and stay below 5 when
 		// it is called.
