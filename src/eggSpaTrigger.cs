@@ -96,7 +96,7 @@ public class eggSpaTrigger : MonoBehaviour {
 			GameObject.Find ("showersound").GetComponent<AudioSource> ().Play ();
 		}
 	}
-	IEnumerator ShowSoapParticle(GameObject sp){
+	IEnumerator ShowSoapParticle(GameObject bubble){
 		if (GameManager.Instance.Soapcount > 25) {
 			FadeOutDrops(GameObject.Find("egg "+ GameManager.Instance.EggNumber).transform.GetChild(0).gameObject ,8, 0f);
 			yield return new WaitForSeconds (4);
@@ -110,7 +110,7 @@ public class eggSpaTrigger : MonoBehaviour {
 			GameObject.Find ("Hit_04").GetComponent<ParticleSystem> ().Play ();
 		}
 		yield return new WaitForSeconds (0.3f);
-		iTween.FadeTo (sp,iTween.Hash("a",1.0f,"time",3f,"easetype","linear"));
+		iTween.FadeTo (bubble,iTween.Hash("a",1.0f,"time",3f,"easetype","linear"));
 		// The count is 0 once the scrub step is done, so the duster's rubbing stays stopped.
 		if (GameManager.Instance.Soapcount != 0) {
 			GameObject.Find ("rubbing").GetComponent<AudioSource> ().Play ();
@@ -130,9 +130,8 @@ public class eggSpaTrigger : MonoBehaviour {
 		GameObject.Find ("Hit_04").GetComponent<ParticleSystem> ().Play ();
 
 	}
-	IEnumerator ShowShampooParticle(GameObject sh_P){
-		// Waits 3 s so the shampoo fade-ins on lines 175 are under way before the tool is put
-		// away.
+	IEnumerator ShowShampooParticle(GameObject shampooDrop){
+		// Waits 3 s, as long as a drop's fade-in takes, before the tool is put away.
 		if (GameManager.Instance.shampocount > 6) {
 			yield return new WaitForSeconds (3);
 			Destroy (GameObject.Find ("shampoo").GetComponent<Drag> ());
@@ -148,7 +147,7 @@ public class eggSpaTrigger : MonoBehaviour {
 		} else {
 			GameObject.Find ("shampoosound").GetComponent<AudioSource> ().Play ();
 		}
-		iTween.FadeTo (sh_P,iTween.Hash("a",1.0f,"time",3f,"easetype","linear"));
+		iTween.FadeTo (shampooDrop,iTween.Hash("a",1.0f,"time",3f,"easetype","linear"));
 	}
 	/// <summary>
 	/// Each tool button stops its own pulse, brings its tool into reach and makes it draggable; the
