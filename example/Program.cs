@@ -103,7 +103,7 @@ public static class Program {
 		return go;
 	}
 
-	static T Add<T> (string name, float x = 0, float y = 0) where T : Component, new () => new GameObject (name) { transform = { position = new Vector3 (x, y, 0) } }.AddComponent<T> ();
+	static T Add<T> (string name) where T : Component, new () => new GameObject (name).AddComponent<T> ();
 
 	static GameObject UIButton (string name, UnityAction click, Transform parent = null, bool enabled = true) {
 		GameObject go = new GameObject (name);
